@@ -311,6 +311,7 @@ namespace CasinoStoryMissions
                                 }
                                 Function.Call(Hash.TRIGGER_MUSIC_EVENT, "GTA_ONLINE_STOP_SCORE");
                                 TaoCheng.Delete();
+                                RemoveBikerPeds();
                                 missionBlip.Remove();
                                 Script.Wait(18052);
                                 Run_missionPass();
@@ -769,7 +770,6 @@ namespace CasinoStoryMissions
                                     Transport2.GetPedOnSeat(VehicleSeat.RightRear).Delete();
                                     Transport2.Delete();
                                 }
-                                missionBlip = World.CreateBlip(new Vector3(-1893.21f, 2047.7f, 140.8234f));
                                 Script.Wait(138034);
                                 CasinoTrack3();
                                 Script.Wait(7000);

@@ -41,16 +41,16 @@ static class Program
             try
             {
                 if (!Run(words, printed)) break;
-                if (words[0] != "tick") Print(printed);
+                if (words[0] != "tick") Print(printed, false);
             }
             catch (Exception e)
             {
-                Print(printed);
+                Print(printed, false);
                 Console.WriteLine("error: " + (e.InnerException ?? e));
             }
         }
         StandIn.Abort();
-        Print(new HashSet<string>());
+        Print(new HashSet<string>(), false);
         return 0;
     }
 
@@ -62,7 +62,7 @@ static class Program
                 for (int i = w.Length > 1 ? int.Parse(w[1]) : 1; i > 0; i--)
                 {
                     StandIn.Tick();
-                    Print(printed);
+                    Print(printed, true);
                 }
                 break;
             case "press": StandIn.Press((GTA.Control)Enum.Parse(typeof(GTA.Control), w[1], true)); break;
@@ -87,7 +87,7 @@ static class Program
                 foreach (Entity e in StandIn.Entities)
                 {
                     Ped ped = e as Ped;
-                    Console.WriteLine(e.Handle + " " + e.GetType().Name + " model " + e.Model.Hash + " at " + e.Position + (e.CurrentBlip.Name != null ? " blip \"" + e.CurrentBlip.Name + "\"" : "") + (e.IsDead ? " dead" : "") + (ped != null && ped.IsInVehicle() ? " in " + ped.CurrentVehicle.Handle : ""));
+                    Console.WriteLine(e.Handle + " " + e.GetType().Name + " model " + e.Model.Hash + " at " + e.Position + (StandIn.Blips.Contains(e.CurrentBlip) ? " blip \"" + e.CurrentBlip.Name + "\"" : "") + (e.IsDead ? " dead" : "") + (ped != null && ped.IsInVehicle() ? " in " + ped.CurrentVehicle.Handle : ""));
                 }
                 foreach (Blip blip in StandIn.Blips.Where(b => !StandIn.Entities.Any(e => e.CurrentBlip == b)))
                     Console.WriteLine("blip \"" + blip.Name + "\" sprite " + (int)blip.Sprite + " at " + blip.Position);
@@ -111,7 +111,7 @@ static class Program
     static Vector3 Position(string[] w, int i) => new Vector3(float.Parse(w[i], CultureInfo.InvariantCulture), float.Parse(w[i + 1], CultureInfo.InvariantCulture), float.Parse(w[i + 2], CultureInfo.InvariantCulture));
 
     // Prints the screen-log lines since the last call, but those already shown in the frame before.
-    static void Print(HashSet<string> printed)
+    static void Print(HashSet<string> printed, bool frameEnded)
     {
         var frame = new HashSet<string>();
         for (; seen < StandIn.ScreenLog.Count; seen++)
@@ -120,6 +120,6 @@ static class Program
             frame.Add(text);
             if (!lastFrame.Contains(text) && printed.Add(text)) Console.WriteLine(text);
         }
-        lastFrame = frame;
+        if (frameEnded) lastFrame = frame;
     }
 }
