@@ -65,6 +65,31 @@ namespace Casino_Story_Missions.Tests
             Tick();
         }
 
+        // Ticks until the condition holds; fails after a hundred frames.
+        public static void Until(Func<bool> condition)
+        {
+            for (int i = 0; !condition(); i++)
+            {
+                Assert.True(i < 100, "never reached");
+                Tick();
+            }
+        }
+
+        // Loose Cheng from Agatha's office to its end, killing no biker.
+        public static void PassLooseCheng()
+        {
+            Goto(Office);
+            Press(GTA.Control.Context);
+            Until(() => StandIn.Blips.Any(b => b.Position.Equals(new Vector3(1646.037f, 3572.099f, 35.54219f))));
+            Goto(new Vector3(1646.037f, 3572.099f, 35.54219f));
+            Ped tao = Model<Ped>(-597926235);
+            Goto(tao.Position);
+            var casino = new Vector3(935.1555f, -0.9847269f, 78.76402f);
+            tao.Position = casino;
+            Goto(casino);
+            Until(() => SavedStage == 3);
+        }
+
         public static bool Shown(string line) => StandIn.ScreenLog.Contains(line);
 
         public static bool Called(string call) => Function.Calls.Any(c => c.StartsWith(call));
