@@ -160,22 +160,16 @@ namespace GTA
 
     public sealed class WeaponCollection
     {
-        public readonly List<WeaponHash> Held = new List<WeaponHash>();
         public WeaponHash Current { get; private set; }
 
         public void Give(WeaponHash weapon, int ammo, bool equipNow, bool isAmmoLoaded)
         {
-            Held.Add(weapon);
             if (equipNow) Current = weapon;
         }
 
         public void Select(WeaponHash weapon) => Current = weapon;
 
-        public void RemoveAll()
-        {
-            Held.Clear();
-            Current = WeaponHash.Unarmed;
-        }
+        public void RemoveAll() => Current = WeaponHash.Unarmed;
     }
 
     // A blip of an entity follows it; Remove() may be called again.
