@@ -9,9 +9,12 @@ namespace Casino_Story_Missions.Tests
     {
         static int Blips(string name) => StandIn.Blips.Count(b => b.Name == name);
 
+        // The peds whose own blip bears the name.
+        static Ped[] Marked(string blipName) => StandIn.Entities.OfType<Ped>().Where(p => StandIn.Blips.Contains(p.CurrentBlip) && p.CurrentBlip.Name == blipName).ToArray();
+
         static void Kill(string blipName)
         {
-            foreach (Ped ped in StandIn.Entities.OfType<Ped>().Where(p => StandIn.Blips.Contains(p.CurrentBlip) && p.CurrentBlip.Name == blipName))
+            foreach (Ped ped in Marked(blipName))
                 ped.IsDead = true;
         }
 
@@ -62,7 +65,7 @@ namespace Casino_Story_Missions.Tests
 
             for (int wave = 1; wave <= 3; wave++)
             {
-                StandIn.Entities.OfType<Ped>().First(p => StandIn.Blips.Contains(p.CurrentBlip) && p.CurrentBlip.Name == "Duggen Goon").IsDead = true;
+                Marked("Duggen Goon")[0].IsDead = true;
                 Play.Tick(3);
                 Assert.Equal(19, Blips("Duggen Goon"));
                 Kill("Duggen Goon");
