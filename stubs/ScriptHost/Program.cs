@@ -96,6 +96,7 @@ static class Program
                 Ped me = Game.Player.Character;
                 Console.WriteLine("player at " + me.Position + " heading " + me.Heading + (me.IsInVehicle() ? " in " + me.CurrentVehicle.Handle : " on foot") + " money " + Game.Player.Money);
                 break;
+            case "money": Game.Player.Money = int.Parse(w[1]); break;
             case "natives":
                 Function.Calls.ForEach(Console.WriteLine);
                 Function.Calls.Clear();
