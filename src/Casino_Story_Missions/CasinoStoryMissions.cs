@@ -38,7 +38,7 @@ namespace CasinoStoryMissions
                         lastHelpTime = Game.GameTime;
                         DisplayHelpText("Press ~INPUT_CONTEXT~ to Buy The Penthouse ($~g~1,300,000~w~$)");
                     }
-                    if (Game.IsControlJustPressed(2, GTA.Control.Context))
+                    if (Game.IsControlJustPressed(2, GTA.Control.Context) && Game.Player.Money >= 1300000)
                     {
                         Function.Call((Hash)0x6178F68A87A4D3A0);
                         Game.Player.Money -= 1300000;
@@ -1162,7 +1162,7 @@ namespace CasinoStoryMissions
                     break;
                 case missionState.ThraxRecover2:
                     UI.ShowSubtitle("Get That Car and Bring It Back To The Casino");
-                    if (Thrax2.Driver.IsDead)
+                    if (Thrax2.Driver == null || Thrax2.Driver.IsDead)
                     {
                         UI.ShowSubtitle("Get In The ~db~Thrax~w~");
                     }

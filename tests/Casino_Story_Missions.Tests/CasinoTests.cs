@@ -27,7 +27,13 @@ namespace Casino_Story_Missions.Tests
             Play.Goto(Play.Penthouse);
             Assert.True(Play.Shown("help: Press ~INPUT_CONTEXT~ to Buy The Penthouse ($~g~1,300,000~w~$)"));
             Assert.False(Play.Shown(EnterPenthouse));
-            int money = Game.Player.Money;
+            Game.Player.Money = 1299999;
+            Play.Press(Control.Context);
+            Assert.Equal(1299999, Game.Player.Money);
+            Assert.Equal(Play.Penthouse, Play.Player.Position);
+            Assert.False(ScriptSettings.Load(Play.Ini).GetValue("PentHouse", "OWNED", true));
+
+            int money = Game.Player.Money = 2000000;
             Play.Press(Control.Context);
             Assert.Equal(money - 1300000, Game.Player.Money);
             Assert.True(ScriptSettings.Load(Play.Ini).GetValue("PentHouse", "OWNED", false));

@@ -42,7 +42,11 @@ namespace Casino_Story_Missions.Tests
 
             Kill("Miscreant");
             Play.Until(() => Blips("Thrax") == 1);
-            Play.Player.SetIntoVehicle((Vehicle)StandIn.Entities.Single(e => e.CurrentBlip.Name == "Thrax"), VehicleSeat.Driver);
+            var thrax = (Vehicle)StandIn.Entities.Single(e => e.CurrentBlip.Name == "Thrax");
+            thrax.Driver.Position = thrax.Position + new Vector3(2f, 0f, 0f);
+            Play.Tick();
+            Assert.True(Play.Shown("subtitle: Get In The ~db~Thrax~w~"));
+            Play.Player.SetIntoVehicle(thrax, VehicleSeat.Driver);
             Play.Until(() => Play.Shown("subtitle: Deliver The ~db~Thrax~w~ Back To The ~y~Casino~w~"));
             Play.Goto(new Vector3(895.1776f, -4.957103f, 77.76401f));
             Play.Until(() => Play.SavedStage == 4);
