@@ -415,12 +415,12 @@ namespace CasinoStoryMissions
                                     Vincent.BlockPermanentEvents = true;
                                     Vincent.RelationshipGroup = playersTeam;
                                 }
-                                var TeamPlayer = Function.Call<int>(Hash.GET_PED_GROUP_INDEX, Game.Player.Character);
-                                Function.Call(Hash.SET_PED_AS_GROUP_MEMBER, Michael, TeamPlayer);
+                                var playerGroup = Function.Call<int>(Hash.GET_PED_GROUP_INDEX, Game.Player.Character);
+                                Function.Call(Hash.SET_PED_AS_GROUP_MEMBER, Michael, playerGroup);
                                 Function.Call(Hash.SET_PED_NEVER_LEAVES_GROUP, Michael, true);
-                                Function.Call(Hash.SET_PED_AS_GROUP_MEMBER, Franklin, TeamPlayer);
+                                Function.Call(Hash.SET_PED_AS_GROUP_MEMBER, Franklin, playerGroup);
                                 Function.Call(Hash.SET_PED_NEVER_LEAVES_GROUP, Franklin, true);
-                                Function.Call(Hash.SET_PED_AS_GROUP_MEMBER, Trevor, TeamPlayer);
+                                Function.Call(Hash.SET_PED_AS_GROUP_MEMBER, Trevor, playerGroup);
                                 Function.Call(Hash.SET_PED_NEVER_LEAVES_GROUP, Trevor, true);
                                 VincentVL1.Play();
                                 missionProgress = missionState.FollowVincent;
@@ -812,12 +812,12 @@ namespace CasinoStoryMissions
                                 Trevor.Task.FightAgainstHatedTargets((float)enemiesTeam);
                                 Trevor.AlwaysKeepTask = true;
                                 Trevor.BlockPermanentEvents = true;
-                                var TeamPlayer = Function.Call<int>(Hash.GET_PED_GROUP_INDEX, Game.Player.Character);
-                                Function.Call(Hash.SET_PED_AS_GROUP_MEMBER, Michael, TeamPlayer);
+                                var playerGroup = Function.Call<int>(Hash.GET_PED_GROUP_INDEX, Game.Player.Character);
+                                Function.Call(Hash.SET_PED_AS_GROUP_MEMBER, Michael, playerGroup);
                                 Function.Call(Hash.SET_PED_NEVER_LEAVES_GROUP, Michael, true);
-                                Function.Call(Hash.SET_PED_AS_GROUP_MEMBER, Franklin, TeamPlayer);
+                                Function.Call(Hash.SET_PED_AS_GROUP_MEMBER, Franklin, playerGroup);
                                 Function.Call(Hash.SET_PED_NEVER_LEAVES_GROUP, Franklin, true);
-                                Function.Call(Hash.SET_PED_AS_GROUP_MEMBER, Trevor, TeamPlayer);
+                                Function.Call(Hash.SET_PED_AS_GROUP_MEMBER, Trevor, playerGroup);
                                 Function.Call(Hash.SET_PED_NEVER_LEAVES_GROUP, Trevor, true);
                                 missionProgress = missionState.Wave1Spawn;
                                 if (Function.Call<bool>(Hash.IS_CUTSCENE_PLAYING))
@@ -1042,8 +1042,8 @@ namespace CasinoStoryMissions
                             TaoCheng.CurrentBlip.Color = (BlipColor)3;
                             TaoCheng.CurrentBlip.Name = "Tao Cheng";
                         }
-                        var TeamPlayer = Function.Call<int>(Hash.GET_PED_GROUP_INDEX, Game.Player.Character);
-                        Function.Call(Hash.SET_PED_AS_GROUP_MEMBER, TaoCheng, TeamPlayer);
+                        var playerGroup = Function.Call<int>(Hash.GET_PED_GROUP_INDEX, Game.Player.Character);
+                        Function.Call(Hash.SET_PED_AS_GROUP_MEMBER, TaoCheng, playerGroup);
                         Function.Call(Hash.SET_PED_NEVER_LEAVES_GROUP, TaoCheng, true);
                         missionBlip = World.CreateBlip(new Vector3(935.1555f, -0.9847269f, 78.76402f));
                         missionProgress = missionState.TaoChengDeliver;
@@ -1117,7 +1117,7 @@ namespace CasinoStoryMissions
                         {
                             Game.Player.Character.Weapons.Select(WeaponHash.Unarmed);
                             Game.Player.Character.CanSwitchWeapons = false;
-                            var TeamPlayer = Function.Call<int>(Hash.GET_PED_GROUP_INDEX, Game.Player.Character);
+                            var playerGroup = Function.Call<int>(Hash.GET_PED_GROUP_INDEX, Game.Player.Character);
                             Function.Call((Hash)0xED74007FFB146BC2, Michael);
                             Function.Call((Hash)0xED74007FFB146BC2, Franklin);
                             Function.Call((Hash)0xED74007FFB146BC2, Trevor);
@@ -1134,7 +1134,7 @@ namespace CasinoStoryMissions
                             Trevor.Task.FightAgainstHatedTargets((float)enemiesTeam);
                             Trevor.AlwaysKeepTask = true;
                             Trevor.BlockPermanentEvents = true;
-                            Function.Call(Hash.SET_PED_AS_GROUP_MEMBER, Vincent, TeamPlayer);
+                            Function.Call(Hash.SET_PED_AS_GROUP_MEMBER, Vincent, playerGroup);
                             Vincent.Task.FightAgainstHatedTargets((float)enemiesTeam);
                             Vincent.AlwaysKeepTask = true;
                             Vincent.BlockPermanentEvents = true;

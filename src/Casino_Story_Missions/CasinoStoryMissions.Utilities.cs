@@ -43,13 +43,13 @@ namespace CasinoStoryMissions
         {
             if (pedList.Count > 0)
             {
-                foreach (Ped Number in pedList)
+                foreach (Ped ped in pedList)
                 {
-                    if (Number != null)
+                    if (ped != null)
                     {
-                        Number.Task.FightAgainstHatedTargets(playersTeam);
-                        Number.AlwaysKeepTask = true;
-                        Number.BlockPermanentEvents = true;
+                        ped.Task.FightAgainstHatedTargets(playersTeam);
+                        ped.AlwaysKeepTask = true;
+                        ped.BlockPermanentEvents = true;
                     }
                 }
             }
@@ -59,17 +59,17 @@ namespace CasinoStoryMissions
         {
             if (pedList.Count > 0)
             {
-                foreach (Ped Number in pedList)
+                foreach (Ped ped in pedList)
                 {
-                    if (Number != null)
+                    if (ped != null)
                     {
-                        Number.Weapons.Give(WeaponHash.SMG, 100000, true, true);
-                        Number.Armor = 100;
-                        Number.AddBlip();
-                        Number.CurrentBlip.Sprite = BlipSprite.Enemy;
-                        Number.CurrentBlip.Color = BlipColor.Red;
-                        Number.CurrentBlip.Name = "Duggen Goon";
-                        Number.RelationshipGroup = enemiesTeam;
+                        ped.Weapons.Give(WeaponHash.SMG, 100000, true, true);
+                        ped.Armor = 100;
+                        ped.AddBlip();
+                        ped.CurrentBlip.Sprite = BlipSprite.Enemy;
+                        ped.CurrentBlip.Color = BlipColor.Red;
+                        ped.CurrentBlip.Name = "Duggen Goon";
+                        ped.RelationshipGroup = enemiesTeam;
                     }
                 }
             }
@@ -79,13 +79,13 @@ namespace CasinoStoryMissions
         {
             if (pedList.Count > 0)
             {
-                foreach (Ped Number in pedList.ToList())
+                foreach (Ped ped in pedList.ToList())
                 {
-                    if (Number != null && Number.IsDead)
+                    if (ped != null && ped.IsDead)
                     {
-                        Number.CurrentBlip.Remove();
-                        Number.MarkAsNoLongerNeeded();
-                        pedList.Remove(Number);
+                        ped.CurrentBlip.Remove();
+                        ped.MarkAsNoLongerNeeded();
+                        pedList.Remove(ped);
                     }
                 }
             }
@@ -101,13 +101,13 @@ namespace CasinoStoryMissions
         {
             if (pedList.Count > 0)
             {
-                foreach (Ped Number in pedList.ToList())
+                foreach (Ped ped in pedList.ToList())
                 {
-                    if (Number != null && Number.IsDead)
+                    if (ped != null && ped.IsDead)
                     {
-                        Number.CurrentBlip.Remove();
-                        Number.MarkAsNoLongerNeeded();
-                        pedList.Remove(Number);
+                        ped.CurrentBlip.Remove();
+                        ped.MarkAsNoLongerNeeded();
+                        pedList.Remove(ped);
                     }
                 }
             }
@@ -123,13 +123,13 @@ namespace CasinoStoryMissions
         {
             if (pedList.Count > 0)
             {
-                foreach (Ped Number in pedList.ToList())
+                foreach (Ped ped in pedList.ToList())
                 {
-                    if (Number != null && Number.IsDead)
+                    if (ped != null && ped.IsDead)
                     {
-                        Number.CurrentBlip.Remove();
-                        Number.MarkAsNoLongerNeeded();
-                        pedList.Remove(Number);
+                        ped.CurrentBlip.Remove();
+                        ped.MarkAsNoLongerNeeded();
+                        pedList.Remove(ped);
                     }
                 }
             }
@@ -167,13 +167,13 @@ namespace CasinoStoryMissions
         {
             if (pedList.Count > 0)
             {
-                foreach (Ped Number in pedList.ToList())
+                foreach (Ped ped in pedList.ToList())
                 {
-                    if (Number != null)
+                    if (ped != null)
                     {
-                        Number.CurrentBlip.Remove();
-                        Number.Delete();
-                        pedList.Remove(Number);
+                        ped.CurrentBlip.Remove();
+                        ped.Delete();
+                        pedList.Remove(ped);
                     }
                 }
             }
@@ -338,13 +338,13 @@ namespace CasinoStoryMissions
         {
             if (pedList.Count > 0)
             {
-                foreach (Ped Number in pedList)
+                foreach (Ped ped in pedList)
                 {
-                    if (Number != null)
+                    if (ped != null)
                     {
-                        Function.Call(Hash.SET_PED_COMBAT_MOVEMENT, Number, 2);
-                        Function.Call(Hash.SET_PED_COMBAT_ABILITY, Number, 1);
-                        Number.Task.FightAgainstHatedTargets(playersTeam);
+                        Function.Call(Hash.SET_PED_COMBAT_MOVEMENT, ped, 2);
+                        Function.Call(Hash.SET_PED_COMBAT_ABILITY, ped, 1);
+                        ped.Task.FightAgainstHatedTargets(playersTeam);
                     }
                 }
             }
@@ -354,16 +354,16 @@ namespace CasinoStoryMissions
         {
             if (pedList.Count > 0)
             {
-                foreach (Ped Number in pedList)
+                foreach (Ped ped in pedList)
                 {
-                    if (Number != null)
+                    if (ped != null)
                     {
-                        Number.Armor = 100;
-                        Number.AddBlip();
-                        Number.CurrentBlip.Sprite = BlipSprite.Enemy;
-                        Number.CurrentBlip.Color = BlipColor.Red;
-                        Number.CurrentBlip.Name = "Miscreant";
-                        Number.RelationshipGroup = enemiesTeam;
+                        ped.Armor = 100;
+                        ped.AddBlip();
+                        ped.CurrentBlip.Sprite = BlipSprite.Enemy;
+                        ped.CurrentBlip.Color = BlipColor.Red;
+                        ped.CurrentBlip.Name = "Miscreant";
+                        ped.RelationshipGroup = enemiesTeam;
                     }
 
                 }
@@ -374,13 +374,13 @@ namespace CasinoStoryMissions
         {
             if (pedList.Count > 0)
             {
-                foreach (Ped Number in pedList.ToList())
+                foreach (Ped ped in pedList.ToList())
                 {
-                    if (Number != null && Number.IsDead)
+                    if (ped != null && ped.IsDead)
                     {
-                        Number.CurrentBlip.Remove();
-                        Number.MarkAsNoLongerNeeded();
-                        pedList.Remove(Number);
+                        ped.CurrentBlip.Remove();
+                        ped.MarkAsNoLongerNeeded();
+                        pedList.Remove(ped);
                     }
                 }
             }
@@ -395,13 +395,13 @@ namespace CasinoStoryMissions
         {
             if (pedList.Count > 0)
             {
-                foreach (Ped Number in pedList.ToList())
+                foreach (Ped ped in pedList.ToList())
                 {
-                    if (Number != null)
+                    if (ped != null)
                     {
-                        Number.CurrentBlip.Remove();
-                        Number.Delete();
-                        pedList.Remove(Number);
+                        ped.CurrentBlip.Remove();
+                        ped.Delete();
+                        pedList.Remove(ped);
                     }
                 }
             }
@@ -450,36 +450,36 @@ namespace CasinoStoryMissions
         {
             if (pedList.Count > 0)
             {
-                int Number2 = 0;
-                foreach (Ped Number in pedList)
+                int index = 0;
+                foreach (Ped ped in pedList)
                 {
-                    if (Number2 == 0)
+                    if (index == 0)
                     {
-                        if (Number != null)
+                        if (ped != null)
                         {
-                            Number.Weapons.Give(WeaponHash.Pistol, 1000, false, true);
-                            Number.Armor = 100;
-                            Number.AddBlip();
-                            Number.CurrentBlip.Sprite = BlipSprite.Enemy;
-                            Number.CurrentBlip.Color = BlipColor.Red;
-                            Number.CurrentBlip.Name = "Biker";
-                            Number.RelationshipGroup = enemiesTeam;
+                            ped.Weapons.Give(WeaponHash.Pistol, 1000, false, true);
+                            ped.Armor = 100;
+                            ped.AddBlip();
+                            ped.CurrentBlip.Sprite = BlipSprite.Enemy;
+                            ped.CurrentBlip.Color = BlipColor.Red;
+                            ped.CurrentBlip.Name = "Biker";
+                            ped.RelationshipGroup = enemiesTeam;
                         }
                     }
                     else
                     {
-                        if (Number != null)
+                        if (ped != null)
                         {
-                            Number.Weapons.Give(WeaponHash.PistolMk2, 1000, false, true);
-                            Number.Armor = 100;
-                            Number.AddBlip();
-                            Number.CurrentBlip.Sprite = BlipSprite.Enemy;
-                            Number.CurrentBlip.Color = BlipColor.Red;
-                            Number.CurrentBlip.Name = "Biker";
-                            Number.RelationshipGroup = enemiesTeam;
+                            ped.Weapons.Give(WeaponHash.PistolMk2, 1000, false, true);
+                            ped.Armor = 100;
+                            ped.AddBlip();
+                            ped.CurrentBlip.Sprite = BlipSprite.Enemy;
+                            ped.CurrentBlip.Color = BlipColor.Red;
+                            ped.CurrentBlip.Name = "Biker";
+                            ped.RelationshipGroup = enemiesTeam;
                         }
                     }
-                    Number2++;
+                    index++;
                 }
             }
         }
@@ -488,13 +488,13 @@ namespace CasinoStoryMissions
         {
             if (pedList.Count > 0)
             {
-                foreach (Ped Number in pedList.ToList())
+                foreach (Ped ped in pedList.ToList())
                 {
-                    if (Number != null && Number.IsDead)
+                    if (ped != null && ped.IsDead)
                     {
-                        Number.CurrentBlip.Remove();
-                        Number.MarkAsNoLongerNeeded();
-                        pedList.Remove(Number);
+                        ped.CurrentBlip.Remove();
+                        ped.MarkAsNoLongerNeeded();
+                        pedList.Remove(ped);
                     }
                 }
             }
@@ -504,13 +504,13 @@ namespace CasinoStoryMissions
         {
             if (pedList.Count > 0)
             {
-                foreach (Ped Number in pedList.ToList())
+                foreach (Ped ped in pedList.ToList())
                 {
-                    if (Number != null)
+                    if (ped != null)
                     {
-                        Number.CurrentBlip.Remove();
-                        Number.Delete();
-                        pedList.Remove(Number);
+                        ped.CurrentBlip.Remove();
+                        ped.Delete();
+                        pedList.Remove(ped);
                     }
                 }
             }
@@ -520,11 +520,11 @@ namespace CasinoStoryMissions
         {
             if (pedList.Count > 0)
             {
-                foreach (Ped Number in pedList.ToList())
+                foreach (Ped ped in pedList.ToList())
                 {
-                    if (Number != null)
+                    if (ped != null)
                     {
-                        Number.Task.GuardCurrentPosition();
+                        ped.Task.GuardCurrentPosition();
                     }
                 }
             }

@@ -362,24 +362,24 @@ namespace CasinoStoryMissions
 
                     if (Game.Player.Character != null)
                     {
-                        Thread thread1;
+                        Thread clipboardThread;
                         if (Game.Player.Character.IsInVehicle())
                         {
                             UI.Notify(Game.Player.Character.CurrentVehicle.IsSeatFree(VehicleSeat.LeftRear).ToString());
                             UI.Notify(Function.Call<int>(Hash.GET_VEHICLE_LIVERY, Game.Player.Character.CurrentVehicle.Model.Hash).ToString());
                             if (Game.Player.Character.CurrentVehicle != null) UI.Notify(Game.Player.Character.CurrentVehicle.Model.Hash.ToString());
 
-                            thread1 = new Thread(() => Clipboard.SetText(Game.Player.Character.CurrentVehicle.Position.X + "f, " + Game.Player.Character.CurrentVehicle.Position.Y + "f, " + Game.Player.Character.CurrentVehicle.Position.Z + "f, " + Game.Player.Character.CurrentVehicle.Heading));
+                            clipboardThread = new Thread(() => Clipboard.SetText(Game.Player.Character.CurrentVehicle.Position.X + "f, " + Game.Player.Character.CurrentVehicle.Position.Y + "f, " + Game.Player.Character.CurrentVehicle.Position.Z + "f, " + Game.Player.Character.CurrentVehicle.Heading));
                         }
                         else
 
                         {
                             Function.Call(Hash.FORCE_CINEMATIC_CUT_GAMEPLAY_SETTINGS, new InputArgument[0]);
-                            thread1 = new Thread(() => Clipboard.SetText(Game.Player.Character.Position.X + "f, " + Game.Player.Character.Position.Y + "f, " + Game.Player.Character.Position.Z + "f, " + Game.Player.Character.Heading));
+                            clipboardThread = new Thread(() => Clipboard.SetText(Game.Player.Character.Position.X + "f, " + Game.Player.Character.Position.Y + "f, " + Game.Player.Character.Position.Z + "f, " + Game.Player.Character.Heading));
                         }
-                        thread1.SetApartmentState(ApartmentState.STA);
-                        thread1.Start();
-                        thread1.Join();
+                        clipboardThread.SetApartmentState(ApartmentState.STA);
+                        clipboardThread.Start();
+                        clipboardThread.Join();
 
 
                     }
