@@ -24,7 +24,6 @@ namespace CasinoStoryMissions
             }
             if (!penthousebought)
             {
-                penthousebought = false;
                 Config.SetValue<bool>("PentHouse", "OWNED", penthousebought);
                 Config.Save();
                 if ((Game.Player.Character.Position.DistanceTo(pentlocation) < 30f))
@@ -803,13 +802,13 @@ namespace CasinoStoryMissions
                                 Function.Call(Hash.SET_PED_COMBAT_ABILITY, Franklin, 2);
                                 Function.Call(Hash.SET_PED_COMBAT_MOVEMENT, Trevor, 2);
                                 Function.Call(Hash.SET_PED_COMBAT_ABILITY, Trevor, 2);
-                                Michael.Task.FightAgainstHatedTargets((float)enemiesTeam);
+                                Michael.Task.FightAgainstHatedTargets(enemiesTeam);
                                 Michael.AlwaysKeepTask = true;
                                 Michael.BlockPermanentEvents = true;
-                                Franklin.Task.FightAgainstHatedTargets((float)enemiesTeam);
+                                Franklin.Task.FightAgainstHatedTargets(enemiesTeam);
                                 Franklin.AlwaysKeepTask = true;
                                 Franklin.BlockPermanentEvents = true;
-                                Trevor.Task.FightAgainstHatedTargets((float)enemiesTeam);
+                                Trevor.Task.FightAgainstHatedTargets(enemiesTeam);
                                 Trevor.AlwaysKeepTask = true;
                                 Trevor.BlockPermanentEvents = true;
                                 var playerGroup = Function.Call<int>(Hash.GET_PED_GROUP_INDEX, Game.Player.Character);
@@ -1125,17 +1124,17 @@ namespace CasinoStoryMissions
                             ArmCasinoPeds();
                             TaskCasinoPeds();
                             World.SetRelationshipBetweenGroups(Relationship.Hate, enemiesTeam, playersTeam);
-                            Michael.Task.FightAgainstHatedTargets((float)enemiesTeam);
+                            Michael.Task.FightAgainstHatedTargets(enemiesTeam);
                             Michael.AlwaysKeepTask = true;
                             Michael.BlockPermanentEvents = true;
-                            Franklin.Task.FightAgainstHatedTargets((float)enemiesTeam);
+                            Franklin.Task.FightAgainstHatedTargets(enemiesTeam);
                             Franklin.AlwaysKeepTask = true;
                             Franklin.BlockPermanentEvents = true;
-                            Trevor.Task.FightAgainstHatedTargets((float)enemiesTeam);
+                            Trevor.Task.FightAgainstHatedTargets(enemiesTeam);
                             Trevor.AlwaysKeepTask = true;
                             Trevor.BlockPermanentEvents = true;
                             Function.Call(Hash.SET_PED_AS_GROUP_MEMBER, Vincent, playerGroup);
-                            Vincent.Task.FightAgainstHatedTargets((float)enemiesTeam);
+                            Vincent.Task.FightAgainstHatedTargets(enemiesTeam);
                             Vincent.AlwaysKeepTask = true;
                             Vincent.BlockPermanentEvents = true;
                             Function.Call((Hash)0xED74007FFB146BC2, Vincent);
@@ -1435,27 +1434,27 @@ namespace CasinoStoryMissions
                             ChaseVehichle1.Driver.BlockPermanentEvents = true;
                             ChaseVehichle1.CreatePedOnSeat(VehicleSeat.ExtraSeat1, (PedHash)(-1575488699));
                             ChaseVehichle1.GetPedOnSeat(VehicleSeat.ExtraSeat1).Weapons.Give(WeaponHash.APPistol, 10000, true, true);
-                            ChaseVehichle1.GetPedOnSeat(VehicleSeat.ExtraSeat1).Task.FightAgainstHatedTargets((float)playersTeam);
+                            ChaseVehichle1.GetPedOnSeat(VehicleSeat.ExtraSeat1).Task.FightAgainstHatedTargets(playersTeam);
                             ChaseVehichle1.GetPedOnSeat(VehicleSeat.ExtraSeat1).RelationshipGroup = enemiesTeam;
                             ChaseVehichle1.CreatePedOnSeat(VehicleSeat.ExtraSeat2, (PedHash)(-1575488699));
                             ChaseVehichle1.GetPedOnSeat(VehicleSeat.ExtraSeat2).Weapons.Give(WeaponHash.APPistol, 10000, true, true);
-                            ChaseVehichle1.GetPedOnSeat(VehicleSeat.ExtraSeat2).Task.FightAgainstHatedTargets((float)playersTeam);
+                            ChaseVehichle1.GetPedOnSeat(VehicleSeat.ExtraSeat2).Task.FightAgainstHatedTargets(playersTeam);
                             ChaseVehichle1.GetPedOnSeat(VehicleSeat.ExtraSeat2).RelationshipGroup = enemiesTeam;
                             ChaseVehichle1.CreatePedOnSeat(VehicleSeat.ExtraSeat3, (PedHash)(-1575488699));
                             ChaseVehichle1.GetPedOnSeat(VehicleSeat.ExtraSeat3).Weapons.Give(WeaponHash.APPistol, 10000, true, true);
-                            ChaseVehichle1.GetPedOnSeat(VehicleSeat.ExtraSeat3).Task.FightAgainstHatedTargets((float)playersTeam);
+                            ChaseVehichle1.GetPedOnSeat(VehicleSeat.ExtraSeat3).Task.FightAgainstHatedTargets(playersTeam);
                             ChaseVehichle1.GetPedOnSeat(VehicleSeat.ExtraSeat3).RelationshipGroup = enemiesTeam;
                             ChaseVehichle1.CreatePedOnSeat(VehicleSeat.ExtraSeat4, (PedHash)(-1575488699));
                             ChaseVehichle1.GetPedOnSeat(VehicleSeat.ExtraSeat4).Weapons.Give(WeaponHash.APPistol, 10000, true, true);
-                            ChaseVehichle1.GetPedOnSeat(VehicleSeat.ExtraSeat4).Task.FightAgainstHatedTargets((float)playersTeam);
+                            ChaseVehichle1.GetPedOnSeat(VehicleSeat.ExtraSeat4).Task.FightAgainstHatedTargets(playersTeam);
                             ChaseVehichle1.GetPedOnSeat(VehicleSeat.ExtraSeat4).RelationshipGroup = enemiesTeam;
                             ChaseVehichle1.CreatePedOnSeat(VehicleSeat.ExtraSeat5, (PedHash)(-1575488699));
                             ChaseVehichle1.GetPedOnSeat(VehicleSeat.ExtraSeat5).Weapons.Give(WeaponHash.APPistol, 10000, true, true);
-                            ChaseVehichle1.GetPedOnSeat(VehicleSeat.ExtraSeat5).Task.FightAgainstHatedTargets((float)playersTeam);
+                            ChaseVehichle1.GetPedOnSeat(VehicleSeat.ExtraSeat5).Task.FightAgainstHatedTargets(playersTeam);
                             ChaseVehichle1.GetPedOnSeat(VehicleSeat.ExtraSeat5).RelationshipGroup = enemiesTeam;
                             ChaseVehichle1.CreatePedOnSeat(VehicleSeat.ExtraSeat6, (PedHash)(-1575488699));
                             ChaseVehichle1.GetPedOnSeat(VehicleSeat.ExtraSeat6).Weapons.Give(WeaponHash.APPistol, 10000, true, true);
-                            ChaseVehichle1.GetPedOnSeat(VehicleSeat.ExtraSeat6).Task.FightAgainstHatedTargets((float)playersTeam);
+                            ChaseVehichle1.GetPedOnSeat(VehicleSeat.ExtraSeat6).Task.FightAgainstHatedTargets(playersTeam);
                             ChaseVehichle1.GetPedOnSeat(VehicleSeat.ExtraSeat6).RelationshipGroup = enemiesTeam;
                         }
                         if (ChaseVehichle2 == null)
@@ -1473,27 +1472,27 @@ namespace CasinoStoryMissions
                             ChaseVehichle2.Driver.BlockPermanentEvents = true;
                             ChaseVehichle2.CreatePedOnSeat(VehicleSeat.ExtraSeat1, (PedHash)(-1575488699));
                             ChaseVehichle2.GetPedOnSeat(VehicleSeat.ExtraSeat1).Weapons.Give(WeaponHash.APPistol, 10000, true, true);
-                            ChaseVehichle2.GetPedOnSeat(VehicleSeat.ExtraSeat1).Task.FightAgainstHatedTargets((float)playersTeam);
+                            ChaseVehichle2.GetPedOnSeat(VehicleSeat.ExtraSeat1).Task.FightAgainstHatedTargets(playersTeam);
                             ChaseVehichle2.GetPedOnSeat(VehicleSeat.ExtraSeat1).RelationshipGroup = enemiesTeam;
                             ChaseVehichle2.CreatePedOnSeat(VehicleSeat.ExtraSeat2, (PedHash)(-1575488699));
                             ChaseVehichle2.GetPedOnSeat(VehicleSeat.ExtraSeat2).Weapons.Give(WeaponHash.APPistol, 10000, true, true);
-                            ChaseVehichle2.GetPedOnSeat(VehicleSeat.ExtraSeat2).Task.FightAgainstHatedTargets((float)playersTeam);
+                            ChaseVehichle2.GetPedOnSeat(VehicleSeat.ExtraSeat2).Task.FightAgainstHatedTargets(playersTeam);
                             ChaseVehichle2.GetPedOnSeat(VehicleSeat.ExtraSeat2).RelationshipGroup = enemiesTeam;
                             ChaseVehichle2.CreatePedOnSeat(VehicleSeat.ExtraSeat3, (PedHash)(-1575488699));
                             ChaseVehichle2.GetPedOnSeat(VehicleSeat.ExtraSeat3).Weapons.Give(WeaponHash.APPistol, 10000, true, true);
-                            ChaseVehichle2.GetPedOnSeat(VehicleSeat.ExtraSeat3).Task.FightAgainstHatedTargets((float)playersTeam);
+                            ChaseVehichle2.GetPedOnSeat(VehicleSeat.ExtraSeat3).Task.FightAgainstHatedTargets(playersTeam);
                             ChaseVehichle2.GetPedOnSeat(VehicleSeat.ExtraSeat3).RelationshipGroup = enemiesTeam;
                             ChaseVehichle2.CreatePedOnSeat(VehicleSeat.ExtraSeat4, (PedHash)(-1575488699));
                             ChaseVehichle2.GetPedOnSeat(VehicleSeat.ExtraSeat4).Weapons.Give(WeaponHash.APPistol, 10000, true, true);
-                            ChaseVehichle2.GetPedOnSeat(VehicleSeat.ExtraSeat4).Task.FightAgainstHatedTargets((float)playersTeam);
+                            ChaseVehichle2.GetPedOnSeat(VehicleSeat.ExtraSeat4).Task.FightAgainstHatedTargets(playersTeam);
                             ChaseVehichle2.GetPedOnSeat(VehicleSeat.ExtraSeat4).RelationshipGroup = enemiesTeam;
                             ChaseVehichle2.CreatePedOnSeat(VehicleSeat.ExtraSeat5, (PedHash)(-1575488699));
                             ChaseVehichle2.GetPedOnSeat(VehicleSeat.ExtraSeat5).Weapons.Give(WeaponHash.APPistol, 10000, true, true);
-                            ChaseVehichle2.GetPedOnSeat(VehicleSeat.ExtraSeat5).Task.FightAgainstHatedTargets((float)playersTeam);
+                            ChaseVehichle2.GetPedOnSeat(VehicleSeat.ExtraSeat5).Task.FightAgainstHatedTargets(playersTeam);
                             ChaseVehichle2.GetPedOnSeat(VehicleSeat.ExtraSeat5).RelationshipGroup = enemiesTeam;
                             ChaseVehichle2.CreatePedOnSeat(VehicleSeat.ExtraSeat6, (PedHash)(-1575488699));
                             ChaseVehichle2.GetPedOnSeat(VehicleSeat.ExtraSeat6).Weapons.Give(WeaponHash.APPistol, 10000, true, true);
-                            ChaseVehichle2.GetPedOnSeat(VehicleSeat.ExtraSeat6).Task.FightAgainstHatedTargets((float)playersTeam);
+                            ChaseVehichle2.GetPedOnSeat(VehicleSeat.ExtraSeat6).Task.FightAgainstHatedTargets(playersTeam);
                             ChaseVehichle2.GetPedOnSeat(VehicleSeat.ExtraSeat6).RelationshipGroup = enemiesTeam;
                         }
                         if (ChaseVehichle3 == null)
@@ -1511,27 +1510,27 @@ namespace CasinoStoryMissions
                             ChaseVehichle3.Driver.BlockPermanentEvents = true;
                             ChaseVehichle3.CreatePedOnSeat(VehicleSeat.ExtraSeat1, (PedHash)(-1575488699));
                             ChaseVehichle3.GetPedOnSeat(VehicleSeat.ExtraSeat1).Weapons.Give(WeaponHash.APPistol, 10000, true, true);
-                            ChaseVehichle3.GetPedOnSeat(VehicleSeat.ExtraSeat1).Task.FightAgainstHatedTargets((float)playersTeam);
+                            ChaseVehichle3.GetPedOnSeat(VehicleSeat.ExtraSeat1).Task.FightAgainstHatedTargets(playersTeam);
                             ChaseVehichle3.GetPedOnSeat(VehicleSeat.ExtraSeat1).RelationshipGroup = enemiesTeam;
                             ChaseVehichle3.CreatePedOnSeat(VehicleSeat.ExtraSeat2, (PedHash)(-1575488699));
                             ChaseVehichle3.GetPedOnSeat(VehicleSeat.ExtraSeat2).Weapons.Give(WeaponHash.APPistol, 10000, true, true);
-                            ChaseVehichle3.GetPedOnSeat(VehicleSeat.ExtraSeat2).Task.FightAgainstHatedTargets((float)playersTeam);
+                            ChaseVehichle3.GetPedOnSeat(VehicleSeat.ExtraSeat2).Task.FightAgainstHatedTargets(playersTeam);
                             ChaseVehichle3.GetPedOnSeat(VehicleSeat.ExtraSeat2).RelationshipGroup = enemiesTeam;
                             ChaseVehichle3.CreatePedOnSeat(VehicleSeat.ExtraSeat3, (PedHash)(-1575488699));
                             ChaseVehichle3.GetPedOnSeat(VehicleSeat.ExtraSeat3).Weapons.Give(WeaponHash.APPistol, 10000, true, true);
-                            ChaseVehichle3.GetPedOnSeat(VehicleSeat.ExtraSeat3).Task.FightAgainstHatedTargets((float)playersTeam);
+                            ChaseVehichle3.GetPedOnSeat(VehicleSeat.ExtraSeat3).Task.FightAgainstHatedTargets(playersTeam);
                             ChaseVehichle3.GetPedOnSeat(VehicleSeat.ExtraSeat3).RelationshipGroup = enemiesTeam;
                             ChaseVehichle3.CreatePedOnSeat(VehicleSeat.ExtraSeat4, (PedHash)(-1575488699));
                             ChaseVehichle3.GetPedOnSeat(VehicleSeat.ExtraSeat4).Weapons.Give(WeaponHash.APPistol, 10000, true, true);
-                            ChaseVehichle3.GetPedOnSeat(VehicleSeat.ExtraSeat4).Task.FightAgainstHatedTargets((float)playersTeam);
+                            ChaseVehichle3.GetPedOnSeat(VehicleSeat.ExtraSeat4).Task.FightAgainstHatedTargets(playersTeam);
                             ChaseVehichle3.GetPedOnSeat(VehicleSeat.ExtraSeat4).RelationshipGroup = enemiesTeam;
                             ChaseVehichle3.CreatePedOnSeat(VehicleSeat.ExtraSeat5, (PedHash)(-1575488699));
                             ChaseVehichle3.GetPedOnSeat(VehicleSeat.ExtraSeat5).Weapons.Give(WeaponHash.APPistol, 10000, true, true);
-                            ChaseVehichle3.GetPedOnSeat(VehicleSeat.ExtraSeat5).Task.FightAgainstHatedTargets((float)playersTeam);
+                            ChaseVehichle3.GetPedOnSeat(VehicleSeat.ExtraSeat5).Task.FightAgainstHatedTargets(playersTeam);
                             ChaseVehichle3.GetPedOnSeat(VehicleSeat.ExtraSeat5).RelationshipGroup = enemiesTeam;
                             ChaseVehichle3.CreatePedOnSeat(VehicleSeat.ExtraSeat6, (PedHash)(-1575488699));
                             ChaseVehichle3.GetPedOnSeat(VehicleSeat.ExtraSeat6).Weapons.Give(WeaponHash.APPistol, 10000, true, true);
-                            ChaseVehichle3.GetPedOnSeat(VehicleSeat.ExtraSeat6).Task.FightAgainstHatedTargets((float)playersTeam);
+                            ChaseVehichle3.GetPedOnSeat(VehicleSeat.ExtraSeat6).Task.FightAgainstHatedTargets(playersTeam);
                             ChaseVehichle3.GetPedOnSeat(VehicleSeat.ExtraSeat6).RelationshipGroup = enemiesTeam;
                         }
                         if (ChaseVehichle4 == null)
@@ -1549,30 +1548,30 @@ namespace CasinoStoryMissions
                             ChaseVehichle4.Driver.BlockPermanentEvents = true;
                             ChaseVehichle4.CreatePedOnSeat(VehicleSeat.ExtraSeat1, (PedHash)(-1575488699));
                             ChaseVehichle4.GetPedOnSeat(VehicleSeat.ExtraSeat1).Weapons.Give(WeaponHash.APPistol, 10000, true, true);
-                            ChaseVehichle4.GetPedOnSeat(VehicleSeat.ExtraSeat1).Task.FightAgainstHatedTargets((float)playersTeam);
+                            ChaseVehichle4.GetPedOnSeat(VehicleSeat.ExtraSeat1).Task.FightAgainstHatedTargets(playersTeam);
                             ChaseVehichle4.GetPedOnSeat(VehicleSeat.ExtraSeat1).RelationshipGroup = enemiesTeam;
                             ChaseVehichle4.CreatePedOnSeat(VehicleSeat.ExtraSeat2, (PedHash)(-1575488699));
                             ChaseVehichle4.GetPedOnSeat(VehicleSeat.ExtraSeat2).Weapons.Give(WeaponHash.APPistol, 10000, true, true);
-                            ChaseVehichle4.GetPedOnSeat(VehicleSeat.ExtraSeat2).Task.FightAgainstHatedTargets((float)playersTeam);
+                            ChaseVehichle4.GetPedOnSeat(VehicleSeat.ExtraSeat2).Task.FightAgainstHatedTargets(playersTeam);
                             ChaseVehichle4.GetPedOnSeat(VehicleSeat.ExtraSeat2).RelationshipGroup = enemiesTeam;
                             ChaseVehichle4.CreatePedOnSeat(VehicleSeat.ExtraSeat3, (PedHash)(-1575488699));
                             ChaseVehichle4.GetPedOnSeat(VehicleSeat.ExtraSeat3).Weapons.Give(WeaponHash.APPistol, 10000, true, true);
-                            ChaseVehichle4.GetPedOnSeat(VehicleSeat.ExtraSeat3).Task.FightAgainstHatedTargets((float)playersTeam);
+                            ChaseVehichle4.GetPedOnSeat(VehicleSeat.ExtraSeat3).Task.FightAgainstHatedTargets(playersTeam);
                             ChaseVehichle4.GetPedOnSeat(VehicleSeat.ExtraSeat3).RelationshipGroup = enemiesTeam;
                             ChaseVehichle4.CreatePedOnSeat(VehicleSeat.ExtraSeat4, (PedHash)(-1575488699));
                             ChaseVehichle4.GetPedOnSeat(VehicleSeat.ExtraSeat4).Weapons.Give(WeaponHash.APPistol, 10000, true, true);
-                            ChaseVehichle4.GetPedOnSeat(VehicleSeat.ExtraSeat4).Task.FightAgainstHatedTargets((float)playersTeam);
+                            ChaseVehichle4.GetPedOnSeat(VehicleSeat.ExtraSeat4).Task.FightAgainstHatedTargets(playersTeam);
                             ChaseVehichle4.GetPedOnSeat(VehicleSeat.ExtraSeat4).RelationshipGroup = enemiesTeam;
                             ChaseVehichle4.CreatePedOnSeat(VehicleSeat.ExtraSeat5, (PedHash)(-1575488699));
                             ChaseVehichle4.GetPedOnSeat(VehicleSeat.ExtraSeat5).Weapons.Give(WeaponHash.APPistol, 10000, true, true);
-                            ChaseVehichle4.GetPedOnSeat(VehicleSeat.ExtraSeat5).Task.FightAgainstHatedTargets((float)playersTeam);
+                            ChaseVehichle4.GetPedOnSeat(VehicleSeat.ExtraSeat5).Task.FightAgainstHatedTargets(playersTeam);
                             ChaseVehichle4.GetPedOnSeat(VehicleSeat.ExtraSeat5).RelationshipGroup = enemiesTeam;
                             ChaseVehichle4.CreatePedOnSeat(VehicleSeat.ExtraSeat6, (PedHash)(-1575488699));
                             ChaseVehichle4.GetPedOnSeat(VehicleSeat.ExtraSeat6).Weapons.Give(WeaponHash.APPistol, 10000, true, true);
-                            ChaseVehichle4.GetPedOnSeat(VehicleSeat.ExtraSeat6).Task.FightAgainstHatedTargets((float)playersTeam);
+                            ChaseVehichle4.GetPedOnSeat(VehicleSeat.ExtraSeat6).Task.FightAgainstHatedTargets(playersTeam);
                             ChaseVehichle4.GetPedOnSeat(VehicleSeat.ExtraSeat6).RelationshipGroup = enemiesTeam;
                         }
-                        Trevor.Task.FightAgainstHatedTargets((float)enemiesTeam);
+                        Trevor.Task.FightAgainstHatedTargets(enemiesTeam);
                         Trevor.AlwaysKeepTask = true;
                         Trevor.BlockPermanentEvents = true;
                         World.SetRelationshipBetweenGroups(Relationship.Hate, enemiesTeam, playersTeam);

@@ -278,16 +278,14 @@ namespace CasinoStoryMissions
             OutputArgument flagsArg = new OutputArgument();
             if (Function.Call<bool>((Hash)0x0568566ACBB5DEDC, pos.X, pos.Y, pos.Z, densityArg, flagsArg))
             {
-                int density = densityArg.GetResult<int>();
                 int flags = flagsArg.GetResult<int>();
                 float speed = 8f;    // Default 8f
 
-                foreach (PathnodeFlags pathnodeFlag in Enum.GetValues(typeof(PathnodeFlags)).Cast<PathnodeFlags>())
+                foreach (PathnodeFlags pathnodeFlag in Enum.GetValues(typeof(PathnodeFlags)))
                 {
-                    int pathFlagInt = (int)pathnodeFlag;
-                    if ((pathFlagInt & flags) != 0)
+                    if (((int)pathnodeFlag & flags) != 0)
                     {
-                        switch ((PathnodeFlags)pathFlagInt)
+                        switch (pathnodeFlag)
                         {
                             case PathnodeFlags.Two:
                                 speed = 16f;

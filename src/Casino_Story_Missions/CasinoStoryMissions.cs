@@ -183,10 +183,6 @@ namespace CasinoStoryMissions
                 Trevor.CurrentBlip.Name = "John";
                 TrevorBlip = true;
             }
-            else if (Trevor != null && TrevorBlip)
-            {
-                TrevorBlip = true;
-            }
         }
         void Michael_Ped()
         {
@@ -350,7 +346,7 @@ namespace CasinoStoryMissions
 
             if (e.KeyCode == Keys.J)
             {
-                if (!Function.Call<bool>(Hash.DID_CAM_MISS_COLLIDABLE, new InputArgument[0]))
+                if (!Function.Call<bool>(Hash.DID_CAM_MISS_COLLIDABLE))
                 {
                     if (Game.IsControlPressed(2, GTA.Control.VehicleHandbrake))
                     {
@@ -374,7 +370,7 @@ namespace CasinoStoryMissions
                         else
 
                         {
-                            Function.Call(Hash.FORCE_CINEMATIC_CUT_GAMEPLAY_SETTINGS, new InputArgument[0]);
+                            Function.Call(Hash.FORCE_CINEMATIC_CUT_GAMEPLAY_SETTINGS);
                             clipboardThread = new Thread(() => Clipboard.SetText(Game.Player.Character.Position.X + "f, " + Game.Player.Character.Position.Y + "f, " + Game.Player.Character.Position.Z + "f, " + Game.Player.Character.Heading));
                         }
                         clipboardThread.SetApartmentState(ApartmentState.STA);
@@ -392,46 +388,42 @@ namespace CasinoStoryMissions
 
         void OnShutdown(object sender, EventArgs e)
         {
-            bool varpool = true;
-            if (varpool)
+            if (CasinoBlip != null)
             {
-                if (CasinoBlip != null)
-                {
-                    CasinoBlip.Remove();
-                }
-
-                if (Thrax2 != null)
-                {
-                    Thrax2.Delete();
-                }
-
-                if (Michael != null)
-                {
-                    Michael.Delete();
-                }
-
-                if (Franklin != null)
-                {
-                    Franklin.Delete();
-                }
-
-                if (Trevor != null)
-                {
-                    Trevor.Delete();
-                }
-
-                if (missionBlip != null)
-                {
-                    missionBlip.Remove();
-                }
-                RemoveBikerPeds();
-                RemoveCasinoPeds();
-                Function.Call(Hash.DISPLAY_RADAR, true);
-                Game.Player.Character.Task.ClearAll();
-                World.RenderingCamera = null;
-                Function.Call(Hash.SET_AUDIO_FLAG, "WantedMusicDisabled", false);
-                Function.Call(Hash.TRIGGER_MUSIC_EVENT, "GTA_ONLINE_STOP_SCORE");
+                CasinoBlip.Remove();
             }
+
+            if (Thrax2 != null)
+            {
+                Thrax2.Delete();
+            }
+
+            if (Michael != null)
+            {
+                Michael.Delete();
+            }
+
+            if (Franklin != null)
+            {
+                Franklin.Delete();
+            }
+
+            if (Trevor != null)
+            {
+                Trevor.Delete();
+            }
+
+            if (missionBlip != null)
+            {
+                missionBlip.Remove();
+            }
+            RemoveBikerPeds();
+            RemoveCasinoPeds();
+            Function.Call(Hash.DISPLAY_RADAR, true);
+            Game.Player.Character.Task.ClearAll();
+            World.RenderingCamera = null;
+            Function.Call(Hash.SET_AUDIO_FLAG, "WantedMusicDisabled", false);
+            Function.Call(Hash.TRIGGER_MUSIC_EVENT, "GTA_ONLINE_STOP_SCORE");
         }
 
         // A function that displays a help text on the screen
