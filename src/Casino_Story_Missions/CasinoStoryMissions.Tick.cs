@@ -480,7 +480,7 @@ namespace CasinoStoryMissions
                                     Thrax2.IsInvincible = true;
                                     Thrax2.Heading = 64.75058f;
                                     Thrax2.AddBlip();
-                                    Thrax2.CurrentBlip.Sprite = (BlipSprite)1;
+                                    Thrax2.CurrentBlip.Sprite = BlipSprite.Standard;
                                     Thrax2.CurrentBlip.Color = (BlipColor)54;
                                     Thrax2.CurrentBlip.Name = "Thrax";
                                     Thrax2.InstallModKit();
@@ -678,7 +678,7 @@ namespace CasinoStoryMissions
                                 {
                                     Transport1.Heading = 57.7604f;
                                     Transport1.AddBlip();
-                                    Transport1.CurrentBlip.Sprite = (BlipSprite)1;
+                                    Transport1.CurrentBlip.Sprite = BlipSprite.Standard;
                                     Transport1.CurrentBlip.Color = (BlipColor)54;
                                     TaoCheng2 = Transport1.CreatePedOnSeat(VehicleSeat.LeftRear, (PedHash)1506159504);
                                     TaoChengTranslator = Transport1.CreatePedOnSeat(VehicleSeat.RightRear, (PedHash)(-466413665));
@@ -696,7 +696,7 @@ namespace CasinoStoryMissions
                                 {
                                     Transport2.Heading = 57.7604f;
                                     Transport2.AddBlip();
-                                    Transport2.CurrentBlip.Sprite = (BlipSprite)1;
+                                    Transport2.CurrentBlip.Sprite = BlipSprite.Standard;
                                     Transport2.CurrentBlip.Color = (BlipColor)54;
                                     Michael.SetIntoVehicle(Transport2, VehicleSeat.Driver);
                                     Franklin.SetIntoVehicle(Transport2, VehicleSeat.Passenger);
@@ -1037,8 +1037,8 @@ namespace CasinoStoryMissions
                             TaoCheng.IsInvincible = true;
                             TaoCheng.Task.ClearAll();
                             TaoCheng.AddBlip();
-                            TaoCheng.CurrentBlip.Sprite = (BlipSprite)1;
-                            TaoCheng.CurrentBlip.Color = (BlipColor)3;
+                            TaoCheng.CurrentBlip.Sprite = BlipSprite.Standard;
+                            TaoCheng.CurrentBlip.Color = BlipColor.Blue;
                             TaoCheng.CurrentBlip.Name = "Tao Cheng";
                         }
                         var playerGroup = Function.Call<int>(Hash.GET_PED_GROUP_INDEX, Game.Player.Character);
@@ -1427,7 +1427,7 @@ namespace CasinoStoryMissions
                         {
                             ChaseVehichle1.AddBlip();
                             ChaseVehichle1.CurrentBlip.Sprite = (BlipSprite)270;
-                            ChaseVehichle1.CurrentBlip.Color = (BlipColor)1;
+                            ChaseVehichle1.CurrentBlip.Color = BlipColor.Red;
                             ChaseVehichle1.CreatePedOnSeat(VehicleSeat.Driver, (PedHash)(-1575488699));
                             ChaseVehichle1.Driver.Task.VehicleChase(Game.Player.Character);
                             ChaseVehichle1.Driver.AlwaysKeepTask = true;
@@ -1465,7 +1465,7 @@ namespace CasinoStoryMissions
                         {
                             ChaseVehichle2.AddBlip();
                             ChaseVehichle2.CurrentBlip.Sprite = (BlipSprite)270;
-                            ChaseVehichle2.CurrentBlip.Color = (BlipColor)1;
+                            ChaseVehichle2.CurrentBlip.Color = BlipColor.Red;
                             ChaseVehichle2.CreatePedOnSeat(VehicleSeat.Driver, (PedHash)(-1575488699));
                             ChaseVehichle2.Driver.Task.VehicleChase(Game.Player.Character);
                             ChaseVehichle2.Driver.AlwaysKeepTask = true;
@@ -1503,7 +1503,7 @@ namespace CasinoStoryMissions
                         {
                             ChaseVehichle3.AddBlip();
                             ChaseVehichle3.CurrentBlip.Sprite = (BlipSprite)270;
-                            ChaseVehichle3.CurrentBlip.Color = (BlipColor)1;
+                            ChaseVehichle3.CurrentBlip.Color = BlipColor.Red;
                             ChaseVehichle3.CreatePedOnSeat(VehicleSeat.Driver, (PedHash)(-1575488699));
                             ChaseVehichle3.Driver.Task.VehicleChase(Game.Player.Character);
                             ChaseVehichle3.Driver.AlwaysKeepTask = true;
@@ -1541,7 +1541,7 @@ namespace CasinoStoryMissions
                         {
                             ChaseVehichle4.AddBlip();
                             ChaseVehichle4.CurrentBlip.Sprite = (BlipSprite)270;
-                            ChaseVehichle4.CurrentBlip.Color = (BlipColor)1;
+                            ChaseVehichle4.CurrentBlip.Color = BlipColor.Red;
                             ChaseVehichle4.CreatePedOnSeat(VehicleSeat.Driver, (PedHash)(-1575488699));
                             ChaseVehichle4.Driver.Task.VehicleChase(Game.Player.Character);
                             ChaseVehichle4.Driver.AlwaysKeepTask = true;
