@@ -87,7 +87,7 @@ static class Program
                 foreach (Entity e in StandIn.Entities)
                 {
                     Ped ped = e as Ped;
-                    Console.WriteLine(e.Handle + " " + e.GetType().Name + " model " + e.Model.Hash + " at " + e.Position + (StandIn.Blips.Contains(e.CurrentBlip) ? " blip \"" + e.CurrentBlip.Name + "\"" : "") + (e.IsDead ? " dead" : "") + (ped != null && ped.IsInVehicle() ? " in " + ped.CurrentVehicle.Handle : ""));
+                    Console.WriteLine(e.Handle + " " + e.GetType().Name + " model " + e.Model.Hash + " at " + e.Position + (StandIn.Blips.Contains(e.CurrentBlip) ? " blip \"" + e.CurrentBlip.Name + "\"" : "") + (e.IsDead ? " dead" : "") + (ped != null && ped.IsInVehicle() ? " in " + ped.CurrentVehicle.Handle : "") + (ped != null && ped.MaxDrivingSpeed != 0 ? " driving speed " + ped.DrivingSpeed + " max " + ped.MaxDrivingSpeed : "") + (e is Vehicle car && car.Speed != 0 ? " speed " + car.Speed : ""));
                 }
                 foreach (Blip blip in StandIn.Blips.Where(b => !StandIn.Entities.Any(e => e.CurrentBlip == b)))
                     Console.WriteLine("blip \"" + blip.Name + "\" sprite " + (int)blip.Sprite + " at " + blip.Position);
@@ -97,6 +97,7 @@ static class Program
                 Console.WriteLine("player at " + me.Position + " heading " + me.Heading + (me.IsInVehicle() ? " in " + me.CurrentVehicle.Handle : " on foot") + " money " + Game.Player.Money);
                 break;
             case "money": Game.Player.Money = int.Parse(w[1]); break;
+            case "speed": ((Vehicle)Find(w[1])).Speed = float.Parse(w[2], CultureInfo.InvariantCulture); break;
             case "natives":
                 Function.Calls.ForEach(Console.WriteLine);
                 Function.Calls.Clear();
