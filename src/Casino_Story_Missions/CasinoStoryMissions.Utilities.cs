@@ -254,13 +254,13 @@ namespace CasinoStoryMissions
             if (v != null && p != null && v.Driver != null && v.Driver.Handle == p.Handle)
             {
                 float roadSpeed = GetRoadSpeed(v.Position + v.Velocity);
-                if (roadSpeed != Speed)
+                if (roadSpeed != Speed || v.Speed > roadSpeed)
                 {
                     float changeRate = 0.01f;
                     Speed = roadSpeed;
                     if (v.Speed > Speed)
                     {
-                        p.MaxDrivingSpeed = v.Speed - changeRate * Game.LastFrameTime;
+                        p.MaxDrivingSpeed = Speed;
                         p.DrivingSpeed = v.Speed - changeRate * Game.LastFrameTime;
                     }
                     else
@@ -309,7 +309,6 @@ namespace CasinoStoryMissions
                                 speed = 11f;
                                 break;
                             default:
-                                speed = 8f; //Default, just in case.
                                 break;
                         }
                     }

@@ -146,8 +146,8 @@ namespace CasinoStoryMissions
                 int playerGroup = Function.Call<int>(Hash.GET_PED_GROUP_INDEX, Game.Player.Character);
                 Function.Call(Hash.SET_PED_AS_GROUP_MEMBER, Trevor, playerGroup);
                 Function.Call(Hash.SET_PED_NEVER_LEAVES_GROUP, Trevor, true);
-                Function.Call(Hash.SET_GROUP_FORMATION, Trevor, 2);
-                Function.Call(Hash.SET_GROUP_FORMATION_SPACING, Trevor, 2);
+                Function.Call(Hash.SET_GROUP_FORMATION, playerGroup, 2);
+                Function.Call(Hash.SET_GROUP_FORMATION_SPACING, playerGroup, 2);
 
                 TeamMatesExist = true;
             }
@@ -171,8 +171,8 @@ namespace CasinoStoryMissions
                 int playerGroup = Function.Call<int>(Hash.GET_PED_GROUP_INDEX, Game.Player.Character);
                 Function.Call(Hash.SET_PED_AS_GROUP_MEMBER, Trevor, playerGroup);
                 Function.Call(Hash.SET_PED_NEVER_LEAVES_GROUP, Trevor, true);
-                Function.Call(Hash.SET_GROUP_FORMATION, Trevor, 2);
-                Function.Call(Hash.SET_GROUP_FORMATION_SPACING, Trevor, 2);
+                Function.Call(Hash.SET_GROUP_FORMATION, playerGroup, 2);
+                Function.Call(Hash.SET_GROUP_FORMATION_SPACING, playerGroup, 2);
             }
 
             if (Trevor != null && !TrevorBlip)
@@ -207,8 +207,8 @@ namespace CasinoStoryMissions
             int playerGroup = Function.Call<int>(Hash.GET_PED_GROUP_INDEX, Game.Player.Character);
             Function.Call(Hash.SET_PED_AS_GROUP_MEMBER, TeamMate, playerGroup);
             Function.Call(Hash.SET_PED_NEVER_LEAVES_GROUP, TeamMate, true);
-            Function.Call(Hash.SET_GROUP_FORMATION, TeamMate, 2);
-            Function.Call(Hash.SET_GROUP_FORMATION_SPACING, TeamMate, 2);
+            Function.Call(Hash.SET_GROUP_FORMATION, playerGroup, 2);
+            Function.Call(Hash.SET_GROUP_FORMATION_SPACING, playerGroup, 2);
 
             if (!TeamMateBlip)
             {
@@ -362,7 +362,7 @@ namespace CasinoStoryMissions
                         if (Game.Player.Character.IsInVehicle())
                         {
                             UI.Notify(Game.Player.Character.CurrentVehicle.IsSeatFree(VehicleSeat.LeftRear).ToString());
-                            UI.Notify(Function.Call<int>(Hash.GET_VEHICLE_LIVERY, Game.Player.Character.CurrentVehicle.Model.Hash).ToString());
+                            UI.Notify(Function.Call<int>(Hash.GET_VEHICLE_LIVERY, Game.Player.Character.CurrentVehicle).ToString());
                             if (Game.Player.Character.CurrentVehicle != null) UI.Notify(Game.Player.Character.CurrentVehicle.Model.Hash.ToString());
 
                             clipboardThread = new Thread(() => Clipboard.SetText(Game.Player.Character.CurrentVehicle.Position.X + "f, " + Game.Player.Character.CurrentVehicle.Position.Y + "f, " + Game.Player.Character.CurrentVehicle.Position.Z + "f, " + Game.Player.Character.CurrentVehicle.Heading));

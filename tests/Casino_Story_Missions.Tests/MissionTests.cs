@@ -1,7 +1,9 @@
 using System.Linq;
 using GTA;
 using GTA.Math;
+using GTA.Native;
 using Xunit;
+using Mod = CasinoStoryMissions.CasinoStoryMissions;
 
 namespace Casino_Story_Missions.Tests
 {
@@ -25,6 +27,8 @@ namespace Casino_Story_Missions.Tests
             Play.PassLooseCheng();
             Assert.True(Play.Shown("passed: Mission Passed"));
             Assert.DoesNotContain(StandIn.Entities, e => e.Model.Hash == -597926235);
+            int playerGroup = Function.Call<int>(Hash.GET_PED_GROUP_INDEX, Play.Player);
+            Assert.Equal(3, Function.Calls.Count(c => c == "SET_GROUP_FORMATION(" + playerGroup + ", 2)"));
         }
 
         [Fact]
@@ -46,8 +50,11 @@ namespace Casino_Story_Missions.Tests
             thrax.Driver.Position = thrax.Position + new Vector3(2f, 0f, 0f);
             Play.Tick();
             Assert.True(Play.Shown("subtitle: Get In The ~db~Thrax~w~"));
+            Vehicle[] chasers = StandIn.Entities.OfType<Vehicle>().Where(v => v.Model.Hash == -255678177 && v.Driver != null && v.Driver != Play.Player).ToArray();
+            foreach (Vehicle bike in chasers) bike.Speed = 20f;
             Play.Player.SetIntoVehicle(thrax, VehicleSeat.Driver);
             Play.Until(() => Play.Shown("subtitle: Deliver The ~db~Thrax~w~ Back To The ~y~Casino~w~"));
+            Assert.All(chasers, bike => Assert.Equal(Mod.GetRoadSpeed(bike.Position), bike.Driver.MaxDrivingSpeed));
             Play.Goto(new Vector3(895.1776f, -4.957103f, 77.76401f));
             Play.Until(() => Play.SavedStage == 4);
             Assert.Equal(2, StandIn.ScreenLog.Count(line => line == "passed: Mission Passed"));

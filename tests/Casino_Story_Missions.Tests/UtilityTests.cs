@@ -39,6 +39,7 @@ namespace Casino_Story_Missions.Tests
             StandIn.KeyDown(Keys.J);
             Assert.Equal("-1.5f, 2.5f, 3f, 45", Clipboard());
             Assert.Equal(new[] { "notify: True", "notify: 0", "notify: " + car.Model.Hash }, StandIn.ScreenLog.Where(l => l.StartsWith("notify")));
+            Assert.True(Play.Called("GET_VEHICLE_LIVERY(#" + car.Handle + ")"));
         }
 
         [Fact]
@@ -89,6 +90,8 @@ namespace Casino_Story_Missions.Tests
             Function.SetAnswer(node, true, 0, (int)Mod.PathnodeFlags.Two);
             Assert.Equal(16f, Mod.GetRoadSpeed(position));
             Function.SetAnswer(node, true, 0, (int)(Mod.PathnodeFlags.Two | Mod.PathnodeFlags.Freeway));
+            Assert.Equal(35f, Mod.GetRoadSpeed(position));
+            Function.SetAnswer(node, true, 0, (int)(Mod.PathnodeFlags.Freeway | Mod.PathnodeFlags.BigIntersectionLeft));
             Assert.Equal(35f, Mod.GetRoadSpeed(position));
 
             Function.SetAnswer((Hash)0x4F5070AA58F69279, true);
