@@ -308,8 +308,6 @@ namespace CasinoStoryMissions
                             case PathnodeFlags.Intersection:
                                 speed = 11f;
                                 break;
-                            default:
-                                break;
                         }
                     }
                 }
